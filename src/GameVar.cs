@@ -24,16 +24,16 @@ public class GameVar : MonoBehaviour
 	public static int currentLevel = 0;
 
 	/// <summary>
-	/// Sized 1 here, so levels, scoreLevel, scoreMax and levelCoinMax only reach past index 0 if
-	/// they are replaced with bigger arrays.
+	/// One entry per level, 24 in all: levels, scoreLevel, scoreMax and levelCoinMax are read at
+	/// a level's index.
 	/// </summary>
-	public static bool[] levels = new bool[1];
+	public static bool[] levels = new bool[24];
 
-	public static int[] scoreLevel = new int[1];
+	public static int[] scoreLevel = new int[24];
 
-	public static int[] scoreMax = new int[1];
+	public static int[] scoreMax = new int[24];
 
-	public static int[] levelCoinMax = new int[1];
+	public static int[] levelCoinMax = new int[24];
 
 	public static int levelCoin = 0;
 

@@ -1,17 +1,8 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-public class GameVarTests
+public class GameVarTests : SceneTest
 {
-	public GameVarTests()
-	{
-		Engine.Clear();
-		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
-	}
-
 	[Fact]
 	public void SaveThenFirstAwakeReadsTheFileBack()
 	{
@@ -22,7 +13,7 @@ public class GameVarTests
 		GameVar.SndActive = GameVar.MusicActive = true;
 		GameVar.r_secs = 0f;
 
-		new GameObject().AddComponent<GameVar>();
+		Make("GameVar").AddComponent<GameVar>();
 
 		Assert.False(GameVar.SndActive);
 		Assert.False(GameVar.MusicActive);
