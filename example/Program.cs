@@ -9,12 +9,12 @@ using UnityEngine.UI;
 
 Application.persistentDataPath = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "minichase-example")).FullName;
 
-GameObject Make(string name, GameObject parent = null, Vector3 position = default, Vector3 scale = default)
+GameObject Make(string name, GameObject parent = null, Vector3 position = default, Vector3? scale = null)
 {
 	GameObject go = new GameObject(name);
 	go.transform.SetParent(parent?.transform);
 	go.transform.position = position;
-	go.transform.localScale = scale.x == 0f ? new Vector3(1f, 1f, 1f) : scale;
+	go.transform.localScale = scale ?? new Vector3(1f, 1f, 1f);
 	return go;
 }
 

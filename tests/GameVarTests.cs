@@ -18,6 +18,7 @@ public class GameVarTests : SceneTest
 	[Fact]
 	public void SaveThenFirstAwakeReadsTheFileBack()
 	{
+		GameObject earlier = MakeGameVar();
 		GameVar.SndActive = GameVar.MusicActive = GameVar.NO_ADS = GameVar.firstTimeCleanExec = false;
 		GameVar.r_secs = 42f;
 		GameVar.replayCont = 5;
@@ -26,6 +27,7 @@ public class GameVarTests : SceneTest
 		GameVar.SndActive = GameVar.MusicActive = GameVar.firstTimeCleanExec = true;
 		GameVar.r_secs = 0f;
 		GameVar.replayCont = 0;
+		Object.Destroy(earlier);
 
 		MakeGameVar();
 
