@@ -293,8 +293,8 @@ public class ThiefController : MonoBehaviour {
             {
                 if (auxAng >= 270 && auxAng <= 360)
                 {
-                    driftLeft = true;
-                    driftRight = false;
+                    driftRight = true;
+                    driftLeft = false;
                 }
                 else
                 {
@@ -314,8 +314,8 @@ public class ThiefController : MonoBehaviour {
             {
                 if (auxAng >= 0 && auxAng <= 90)
                 {
-                    driftRight = true;
-                    driftLeft = false;
+                    driftLeft = true;
+                    driftRight = false;
                 }
                 else
                 {

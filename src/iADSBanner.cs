@@ -45,6 +45,10 @@ public class iADSBanner : MonoBehaviour
                     adUnitID = "ca-app-pub-0000000000000000/0000000000";
                 }
 
+                if (bannerView != null)
+                {
+                    bannerView.Destroy();
+                }
                 bannerView = new BannerView(adUnitID, AdSize.SmartBanner, AdPosition.Top);
                 bannerView.AdLoaded += HandleAdLoaded;
                 bannerView.AdFailedToLoad += HandleAdFailedToLoad;

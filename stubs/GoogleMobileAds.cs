@@ -1,5 +1,5 @@
 // Stand-in for the AdMob plug-in (GoogleMobileAds): no ad network is reached. Loading a banner
-// succeeds at once; showing and hiding it are printed.
+// succeeds at once; showing, hiding and destroying it are printed.
 using System;
 using UnityEngine;
 
@@ -55,5 +55,7 @@ namespace GoogleMobileAds.Api
 		public void Show() => Debug.Log("AdMob: banner shown");
 
 		public void Hide() => Debug.Log("AdMob: banner hidden");
+
+		public void Destroy() => Debug.Log("AdMob: banner " + adUnitId + " destroyed");
 	}
 }

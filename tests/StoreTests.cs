@@ -101,6 +101,8 @@ public class StoreTests : SceneTest
 		GameVar.gameStatus = GameVar.LOSEGAME;
 		Assert.Contains("AdMob: banner hidden", Printed(() => Engine.Frame(1f / 30f)));
 		Assert.Equal(new Vector2(-10f, -20f), pause.anchoredPosition);
+		iADSBanner.bannerCont = iADSBanner.nextAdShow;
+		Assert.Contains("destroyed", Printed(() => StartBanner(null)));
 	}
 
 	[Fact]
