@@ -178,7 +178,7 @@ public class GameVar : MonoBehaviour
 	{
 		// ReadPixels must wait for the end of the frame so the finished frame is what gets copied.
 		yield return new WaitForEndOfFrame();
-		imageShot.ReadPixels(new Rect(0f, 0f, Convert.ToSingle(Screen.width), Convert.ToSingle(Screen.height)), 0, 0, false);
+		imageShot.ReadPixels(new Rect(0f, 0f, Screen.width, Screen.height), 0, 0, false);
 		imageShot.Apply();
 	}
 

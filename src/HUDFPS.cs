@@ -29,7 +29,7 @@ public class HUDFPS : MonoBehaviour
 		{
 			// Mean over the interval; for example 30 frames whose readings add up to 1800 show
 			// 60.00 FPS.
-			float num = accum / (float)frames;
+			float num = accum / frames;
 			string text = $"{num:F2} FPS";
 			uitext.text = text;
 			timeleft = updateInterval;

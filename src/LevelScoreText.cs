@@ -24,7 +24,7 @@ public class LevelScoreText : MonoBehaviour
 		scoreSND = GetComponent<AudioSource>();
 		// The count-up rate equals the total, so it takes about one second whatever the size of
 		// the score.
-		incremento = (float)GameVar.scoreTotal / 1f;
+		incremento = GameVar.scoreTotal / 1f;
 	}
 
 	private void Update()
@@ -32,12 +32,12 @@ public class LevelScoreText : MonoBehaviour
 		scoreText.text = animScore + " / " + GameVar.scoreTotalMax;
 		if (isInitialized)
 		{
-			if (incAnim < (float)GameVar.scoreTotal)
+			if (incAnim < GameVar.scoreTotal)
 			{
 				incAnim += incremento * Time.deltaTime;
 				animScore = Mathf.FloorToInt(incAnim);
 			}
-			else if (incAnim > (float)GameVar.scoreTotal)
+			else if (incAnim > GameVar.scoreTotal)
 			{
 				scoreSND.Stop();
 				incAnim = GameVar.scoreTotal;
