@@ -140,7 +140,7 @@ public class CtrlInitMsg : MonoBehaviour
 			MessageTutorial.SetActive(false);
 			Controls.SetActive(false);
 			GameReadyGO.SetActive(true);
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 			return;
 		}
 		GameVar.firstTimeController = false;

@@ -11,6 +11,6 @@ public class DiamondRotator : MonoBehaviour
 
 	private void Update()
 	{
-		base.transform.Rotate(new Vector3(0f, 0f, 50f) * Time.deltaTime);
+		transform.Rotate(new Vector3(0f, 0f, 50f) * Time.deltaTime);
 	}
 }

@@ -16,7 +16,7 @@ public class Explotion : MonoBehaviour
 		duration -= Time.deltaTime;
 		if (duration <= 0f)
 		{
-			Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 	}
 }

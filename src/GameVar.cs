@@ -422,12 +422,12 @@ public class GameVar : MonoBehaviour
 		// a single instance keeps the static state.
 		if (instance != null)
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 		else
 		{
 			instance = this;
-			UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
+			DontDestroyOnLoad(gameObject);
 			levelCoinMax[0] = 0;
 			levelFuelMax[0] = 200f;
 			listAchievements[0] = "ACHIEVEMENT_ID_0";

@@ -18,7 +18,7 @@ public class InApps : MonoBehaviour
 		// Only the first instance subscribes, so the billing handlers never fire twice.
 		if (instance != null)
 		{
-			Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 			return;
 		}
 		instance = this;
@@ -32,7 +32,7 @@ public class InApps : MonoBehaviour
 		GoogleIABManager.purchaseFailedEvent += purchaseFailedEvent;
 		Debug.Log("Initializing IAB Service");
 		GoogleIAB.init("YOUR_GOOGLE_PLAY_LICENSE_PUBLIC_KEY");
-		Object.DontDestroyOnLoad(base.gameObject);
+		DontDestroyOnLoad(gameObject);
 	}
 
 	private void Start()

@@ -20,10 +20,10 @@ public class Levels : MonoBehaviour
 	{
 		// Child objects must be named exactly White, Locked, Lvl and Coin, otherwise .gameObject
 		// throws.
-		White = base.transform.FindChild("White").gameObject;
-		Locked = base.transform.FindChild("Locked").gameObject;
-		Lvl = base.transform.FindChild("Lvl").gameObject;
-		Coin = base.transform.FindChild("Coin").gameObject;
+		White = transform.FindChild("White").gameObject;
+		Locked = transform.FindChild("Locked").gameObject;
+		Lvl = transform.FindChild("Lvl").gameObject;
+		Coin = transform.FindChild("Coin").gameObject;
 		White.SetActive(false);
 		if (GameVar.levels[level])
 		{

@@ -16,6 +16,6 @@ public class LivesCtrl : MonoBehaviour
 		vector.z = Mathf.Floor(vector.z * 100f) / 100f;
 		// The factor 20 * deltaTime goes above 1 below 20 fps, so the lerp then extrapolates past
 		// the target.
-		base.transform.position = Vector3.Lerp(base.transform.position, vector, 20f * Time.deltaTime);
+		transform.position = Vector3.Lerp(transform.position, vector, 20f * Time.deltaTime);
 	}
 }
