@@ -72,20 +72,18 @@ public class CtrlInitMsg : MonoBehaviour
 		// current would index outside gameMsgs.
 		if (Input.GetMouseButtonDown(0) && current >= 0 && current < gameMsgs.Length)
 		{
-			TextWriter componentInChildren = gameMsgs[current].GetComponentInChildren<TextWriter>();
+			TextWriter textWriter = gameMsgs[current].GetComponentInChildren<TextWriter>();
 			// The first tap finishes the typing and the second hides the panel; the hide animation
 			// is expected to call CtrlMsgs.ReadyToEnd, which advances to the next panel.
-			if (componentInChildren.isTextReady)
+			if (textWriter.isTextReady)
 			{
-				componentInChildren.showTap = false;
-				CtrlMsgs component = gameMsgs[current].GetComponent<CtrlMsgs>();
-				Animator component2 = gameMsgs[current].GetComponent<Animator>();
-				component2.SetBool("shouldHide", true);
-				component.TapContainer.SetActive(false);
+				textWriter.showTap = false;
+				gameMsgs[current].GetComponent<Animator>().SetBool("shouldHide", true);
+				gameMsgs[current].GetComponent<CtrlMsgs>().TapContainer.SetActive(false);
 			}
 			else
 			{
-				componentInChildren.ShowFullText();
+				textWriter.ShowFullText();
 			}
 		}
 	}
@@ -96,21 +94,18 @@ public class CtrlInitMsg : MonoBehaviour
 		// before calling this.
 		if (current != 0 && current > -1)
 		{
-			TextWriter componentInChildren = gameMsgs[current].GetComponentInChildren<TextWriter>();
-			componentInChildren.Reset();
+			gameMsgs[current].GetComponentInChildren<TextWriter>().Reset();
 		}
 		current++;
 		// textMsg and charFrame must have at least as many entries as gameMsgs, because they are
 		// read with the same index.
 		if (current != gameMsgs.Length)
 		{
-			TextWriter componentInChildren2 = gameMsgs[current].GetComponentInChildren<TextWriter>();
-			MsgSprites componentInChildren3 = gameMsgs[current].GetComponentInChildren<MsgSprites>();
-			componentInChildren3.ChangeSprite(charFrame[current]);
-			componentInChildren2.Message = textMsg[current];
-			componentInChildren2.isComponentActive = true;
-			Animator component = gameMsgs[current].GetComponent<Animator>();
-			component.SetBool("shouldHide", false);
+			TextWriter textWriter = gameMsgs[current].GetComponentInChildren<TextWriter>();
+			gameMsgs[current].GetComponentInChildren<MsgSprites>().ChangeSprite(charFrame[current]);
+			textWriter.Message = textMsg[current];
+			textWriter.isComponentActive = true;
+			gameMsgs[current].GetComponent<Animator>().SetBool("shouldHide", false);
 		}
 		else if (showMsg)
 		{
@@ -127,8 +122,7 @@ public class CtrlInitMsg : MonoBehaviour
 
 	public void ClickTutorial()
 	{
-		Animator componentInChildren = MessageTutorial.GetComponentInChildren<Animator>();
-		componentInChildren.SetBool("shouldHide", true);
+		MessageTutorial.GetComponentInChildren<Animator>().SetBool("shouldHide", true);
 	}
 
 	public void ShowReadyGo()
@@ -152,14 +146,12 @@ public class CtrlInitMsg : MonoBehaviour
 	public void ClickButtons()
 	{
 		GameVar.isVirtualMove = false;
-		Animator componentInChildren = Controls.GetComponentInChildren<Animator>();
-		componentInChildren.SetBool("shouldHide", true);
+		Controls.GetComponentInChildren<Animator>().SetBool("shouldHide", true);
 	}
 
 	public void ClickVirtualPad()
 	{
 		GameVar.isVirtualMove = true;
-		Animator componentInChildren = Controls.GetComponentInChildren<Animator>();
-		componentInChildren.SetBool("shouldHide", true);
+		Controls.GetComponentInChildren<Animator>().SetBool("shouldHide", true);
 	}
 }

@@ -12,8 +12,7 @@ public class CtrlMsgs : MonoBehaviour
 
 	private void Start()
 	{
-		Animator component = GetComponent<Animator>();
-		component.applyRootMotion = false;
+		GetComponent<Animator>().applyRootMotion = false;
 	}
 
 	private void Update()
@@ -25,9 +24,7 @@ public class CtrlMsgs : MonoBehaviour
 	/// </summary>
 	public void ReadyToEnd()
 	{
-		TextWriter componentInChildren = GetComponentInChildren<TextWriter>();
-		componentInChildren.Reset();
-		CtrlInitMsg component = InitMsg.GetComponent<CtrlInitMsg>();
-		component.PlayNext();
+		GetComponentInChildren<TextWriter>().Reset();
+		InitMsg.GetComponent<CtrlInitMsg>().PlayNext();
 	}
 }

@@ -12,8 +12,7 @@ public class CtrlOutOfFuel : MonoBehaviour
 	private void Start()
 	{
 		HUDGame.SetActive(false);
-		Animator component = GetComponent<Animator>();
-		component.applyRootMotion = false;
+		GetComponent<Animator>().applyRootMotion = false;
 	}
 
 	private void Update()

@@ -324,10 +324,9 @@ public class GameVar : MonoBehaviour
 
 	public static void UpdateScore(long newScore)
 	{
-		string id = "LEADERBOARD_ID";
 		if (isGameCenter)
 		{
-			Social.ReportScore(newScore, id, delegate(bool result)
+			Social.ReportScore(newScore, "LEADERBOARD_ID", delegate(bool result)
 			{
 				if (result)
 				{

@@ -29,9 +29,8 @@ public class HUDFPS : MonoBehaviour
 		{
 			// Mean over the interval; for example 30 frames whose readings add up to 1800 show
 			// 60.00 FPS.
-			float num = accum / frames;
-			string text = $"{num:F2} FPS";
-			uitext.text = text;
+			float fps = accum / frames;
+			uitext.text = $"{fps:F2} FPS";
 			timeleft = updateInterval;
 			accum = 0f;
 			frames = 0;

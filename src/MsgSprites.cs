@@ -10,7 +10,6 @@ public class MsgSprites : MonoBehaviour
 
 	public void ChangeSprite(int frame)
 	{
-		Image image = GetComponent<Image>();
-		image.sprite = sprites[frame];
+		GetComponent<Image>().sprite = sprites[frame];
 	}
 }

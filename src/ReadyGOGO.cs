@@ -19,8 +19,7 @@ public class ReadyGOGO : MonoBehaviour
     void Start()
     {
         GameVar.PlayMusicInGame();
-        Animator mapAnimator = GetComponent<Animator>();
-        mapAnimator.applyRootMotion = false;
+        GetComponent<Animator>().applyRootMotion = false;
     }
     
     // Update is called once per frame

@@ -18,10 +18,9 @@ public class ShadowCtrl : MonoBehaviour {
     void Start()
     {
         pos = player.transform.position;
-        Vector3 aux = player.transform.localEulerAngles;
         pos.y = 0.02f;
         this.transform.position = pos;
-        this.transform.localEulerAngles = aux;
+        this.transform.localEulerAngles = player.transform.localEulerAngles;
     }
 	
 	// Update is called once per frame
