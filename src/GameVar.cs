@@ -189,86 +189,86 @@ public class GameVar : MonoBehaviour
 
 	public static void PostTwitter()
 	{
-		string text = string.Empty;
+		string secsPad = string.Empty;
 		// Zero-pads the time for sharing: minutes and seconds to two digits, milliseconds to
 		// three, giving for example 03:07:045.
 		if (secs < 10f)
 		{
-			text = "0";
+			secsPad = "0";
 		}
-		string text2 = string.Empty;
+		string minutesPad = string.Empty;
 		if (minutes < 10f)
 		{
-			text2 = "0";
+			minutesPad = "0";
 		}
-		string text3 = string.Empty;
+		string miliPad = string.Empty;
 		if (mili < 100f)
 		{
-			text3 = "0";
+			miliPad = "0";
 			if (mili < 10f)
 			{
-				text3 = "00";
+				miliPad = "00";
 			}
 		}
-		string text4 = text2 + minutes.ToString() + ":" + text + secs.ToString() + ":" + text3 + (int)mili;
+		string time = minutesPad + minutes.ToString() + ":" + secsPad + secs.ToString() + ":" + miliPad + (int)mili;
 		// Range with ints excludes the upper bound, so exactly one of the four messages is picked.
-		int num = UnityEngine.Random.Range(0, 4);
-		if (num == 0)
+		int choice = UnityEngine.Random.Range(0, 4);
+		if (choice == 0)
 		{
-			SPShareUtility.TwitterShare("I lose in #MiniChase like a boss and survived " + text4 + ". Lose like a boss too! http://studio.example/minichase", imageShot);
+			SPShareUtility.TwitterShare("I lose in #MiniChase like a boss and survived " + time + ". Lose like a boss too! http://studio.example/minichase", imageShot);
 		}
-		if (num == 1)
+		if (choice == 1)
 		{
-			SPShareUtility.TwitterShare("I've survived for " + text4 + " in #MiniChase ! You won't beat me! http://studio.example/minichase", imageShot);
+			SPShareUtility.TwitterShare("I've survived for " + time + " in #MiniChase ! You won't beat me! http://studio.example/minichase", imageShot);
 		}
-		if (num == 2)
+		if (choice == 2)
 		{
-			SPShareUtility.TwitterShare("I lose... again... but with style and I've survived for " + text4 + " playing #MiniChase http://studio.example/minichase", imageShot);
+			SPShareUtility.TwitterShare("I lose... again... but with style and I've survived for " + time + " playing #MiniChase http://studio.example/minichase", imageShot);
 		}
-		if (num == 3)
+		if (choice == 3)
 		{
-			SPShareUtility.TwitterShare("Crashing is awesome in #MiniChase I've survived for " + text4 + " Play now! http://studio.example/minichase", imageShot);
+			SPShareUtility.TwitterShare("Crashing is awesome in #MiniChase I've survived for " + time + " Play now! http://studio.example/minichase", imageShot);
 		}
 	}
 
 	public static void PostFacebook()
 	{
-		string text = string.Empty;
+		string secsPad = string.Empty;
 		if (secs < 10f)
 		{
-			text = "0";
+			secsPad = "0";
 		}
-		string text2 = string.Empty;
+		string minutesPad = string.Empty;
 		if (minutes < 10f)
 		{
-			text2 = "0";
+			minutesPad = "0";
 		}
-		string text3 = string.Empty;
+		string miliPad = string.Empty;
 		if (mili < 100f)
 		{
-			text3 = "0";
+			miliPad = "0";
 			if (mili < 10f)
 			{
-				text3 = "00";
+				miliPad = "00";
 			}
 		}
-		string text4 = text2 + minutes.ToString() + ":" + text + secs.ToString() + ":" + text3 + (int)mili;
-		int num = UnityEngine.Random.Range(0, 4);
-		if (num == 0)
+		string time = minutesPad + minutes.ToString() + ":" + secsPad + secs.ToString() + ":" + miliPad + (int)mili;
+		int choice = UnityEngine.Random.Range(0, 4);
+		if (choice == 0)
 		{
-			SPShareUtility.FacebookShare("I lose in #MiniChase like a boss and survived " + text4 + ". Lose like a boss too! http://studio.example/minichase", imageShot);
+			SPShareUtility.FacebookShare("I lose in #MiniChase like a boss and survived " + time + ". Lose like a boss too! http://studio.example/minichase", imageShot);
 		}
-		if (num == 1)
+		if (choice == 1)
 		{
-			SPShareUtility.FacebookShare("I've survived for " + text4 + " in #MiniChase ! You won't beat me! http://studio.example/minichase", imageShot);
+			SPShareUtility.FacebookShare("I've survived for " + time + " in #MiniChase ! You won't beat me! http://studio.example/minichase", imageShot);
 		}
-		if (num == 2)
+		if (choice == 2)
 		{
-			SPShareUtility.FacebookShare("I lose... again... but with style and I've survived for " + text4 + " playing #MiniChase http://studio.example/minichase", imageShot);
+			SPShareUtility.FacebookShare("I lose... again... but with style and I've survived for " + time + " playing #MiniChase http://studio.example/minichase", imageShot);
 		}
-		if (num == 3)
+		if (choice == 3)
 		{
-			SPShareUtility.FacebookShare("Crashing is awesome in #MiniChase I've survived for " + text4 + " Play now! http://studio.example/minichase", imageShot);
+			SPShareUtility.FacebookShare("Crashing is awesome in #MiniChase I've survived for " + time + " Play now! http://studio.example/minichase", imageShot);
 		}
 	}
 

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class Turbo : MonoBehaviour {
 
-    private float initScale = 0.1f;
+    private float elapsed = 0.1f;
 	// Use this for initialization
 	void Start () {
 		
@@ -14,9 +14,9 @@ public class Turbo : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        initScale += Time.deltaTime;
+        elapsed += Time.deltaTime;
 
-        if (initScale > 2)
+        if (elapsed > 2)
         {
             Destroy(this.gameObject);
         }
