@@ -14,8 +14,8 @@ public class LivesCtrl : MonoBehaviour
 		vector.y = 2.3f;
 		vector.x = Mathf.Floor(vector.x * 100f) / 100f;
 		vector.z = Mathf.Floor(vector.z * 100f) / 100f;
-		// The factor 20 * deltaTime goes above 1 below 20 fps, so the lerp then extrapolates past
-		// the target.
+		// The factor 20 * deltaTime goes above 1 below 20 fps; Lerp clamps it, so the follower then
+		// lands on the target.
 		transform.position = Vector3.Lerp(transform.position, vector, 20f * Time.deltaTime);
 	}
 }

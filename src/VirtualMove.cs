@@ -103,7 +103,7 @@ public class VirtualMove : MonoBehaviour
         // The knob is put on the pointer's side, at most maxDist from the center.
         posX = (-dist * Mathf.Cos(rad)) + iniX;
         posY = (-dist * Mathf.Sin(rad)) + iniY;
-        // Plus 90 turns the Atan2 angle so straight up reads as 180 and right as 90.
+        // Plus 90 turns the Atan2 angle so straight up reads as 0, left as 90 and down as 180.
         angulo = rad / (Mathf.PI / 180) + 90;
 
         image.transform.position = new Vector3(posX, posY, 0);
